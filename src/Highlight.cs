@@ -34,12 +34,15 @@ public class Highlight : MonoBehaviour
 
     public void ChangeLight()
     {
-        // Null if no button matches the current selection, such as Empty at start; the next line
-        // would then throw.
+        // Null if no button matches the current selection, such as Empty at start: then there is
+        // nothing to unhighlight.
         Highlight currentSelection = FindCurrentAction();
         // Uses this button's unhighlighted sprite for the old button, so all buttons should share
         // the same unhighlighted sprite.
-        currentSelection.GetComponent<Image>().sprite = NoHighlight;
+        if (null != currentSelection)
+        {
+            currentSelection.GetComponent<Image>().sprite = NoHighlight;
+        }
         GetComponent<Image>().sprite = HighlightedSprite;
         HighlightCheck = associatedObject;
     }
