@@ -26,10 +26,9 @@ public class Instantiator : MonoBehaviour
             Destroy(GhostObject);
             currentType = Highlight.HighlightCheck;
             GameObject prefab = Utility.ConvertToPrefab(Highlight.HighlightCheck);
-            // ConvertToPrefab can return null for some selections; Instantiate would then throw
-            // here.
-            GhostObject = Instantiate(prefab, position, Quaternion.identity);
-            if(null != GhostObject.GetComponent<Collider2D>())
+            // ConvertToPrefab returns null for selections with no prefab; then there is no preview.
+            GhostObject = null == prefab ? null : Instantiate(prefab, position, Quaternion.identity);
+            if(null != GhostObject && null != GhostObject.GetComponent<Collider2D>())
             { 
                 // The preview is made a trigger so it does not push or block anything while it
                 // follows the mouse.

@@ -48,10 +48,11 @@ public class SceneLoader : MonoBehaviour
             blackScreen.GetComponent<Image>().color = newColor;
             yield return new WaitForSeconds(.05f);
         }
-        blackScreen.enabled = false;
-        // The name "Quit" is reserved to close the application instead of loading a scene.
+        // The name "Quit" is reserved to close the application instead of loading a scene; a
+        // loaded scene starts black, so the screen stays black until then.
         if ("Quit" == Scene)
         {
+            blackScreen.enabled = false;
             Application.Quit();
         }
         else

@@ -74,7 +74,10 @@ public class GameTests
     [Fact]
     public void ClickPlacesTheSelectionExceptOverButtonsThePlayerAndTheCap()
     {
-        Do("key Alpha4", "wait 1.4", "mouse 3 3", "click");
+        Do("wait 1.4", "mouse 3 3", "click");
+        Assert.Null(Find<fadeout>());
+        Assert.DoesNotContain("Exception", output.ToString());
+        Do("key Alpha4", "click");
         GameObject placed = Find<fadeout>().gameObject;
         Assert.Equal("BlockSmall", placed.name);
         Assert.Equal((3f, 3f, 2f), (placed.transform.position.x, placed.transform.position.y, placed.transform.position.z));

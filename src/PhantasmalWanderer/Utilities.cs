@@ -23,13 +23,13 @@ namespace PhantasmalWanderer
         /// </summary>
         public GameObject ConvertToPrefab(Illusion illusion)
         {
-            // This only limits the enum number; when illusion is missing from Names, IndexOf gives
-            // -1 and the indexing below throws.
-            if((int)illusion > Names.Length || (int)illusion > Colliders.Length)
+            // Null when illusion is missing from Names or has no prefab, such as Empty.
+            int index = System.Array.IndexOf(Names, illusion);
+            if(index < 0 || index >= Colliders.Length)
             {
                 return null;
             }
-            return Colliders[System.Array.IndexOf(Names, illusion)];
+            return Colliders[index];
         }
 
         private void Awake()
