@@ -11,7 +11,7 @@ public class Instantiator : MonoBehaviour
     public int MaxIllusions = 4;
 
     private PhantasmalWanderer.Illusion currentType = PhantasmalWanderer.Illusion.Empty;
-    private UnityEngine.GameObject GhostObject;
+    private GameObject GhostObject;
     private Vector3 position;
 
     void Update()
@@ -49,14 +49,13 @@ public class Instantiator : MonoBehaviour
             // No UI element under the cursor and the count of placed objects below the cap.
             if(results.Count == 0 && MaxIllusions > FindObjectsOfType<fadeout>().Length)
             {
-                GameObject prefab = Utility.ConvertToPrefab(Highlight.HighlightCheck);
                 if (null != GhostObject && null != GhostObject.GetComponent<Collider2D>())
                 { 
                     // Placing is refused if the preview overlaps any collider, which keeps new
                     // objects out of walls, the player and each other.
                     if(GhostObject.GetComponent<Collider2D>().OverlapCollider(new ContactFilter2D(), new Collider2D[10]) == 0)
                     { 
-                        GameObject illusion = Instantiate(prefab, position, Quaternion.identity);
+                        GameObject illusion = Instantiate(Utility.ConvertToPrefab(Highlight.HighlightCheck), position, Quaternion.identity);
                         illusion.AddComponent<fadeout>();
                         // Layer 0 is the default layer; the preview keeps the prefab's own layer.
                         illusion.layer = 0;
