@@ -19,8 +19,7 @@ public class Damage : MonoBehaviour
         if (other.tag == "Player" && DamageEnabled && !dying)
         {
             dying = true;
-            IEnumerator routine = die(other);
-            StartCoroutine(routine);
+            StartCoroutine(die(other));
         }
     }
 

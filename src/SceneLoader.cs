@@ -10,8 +10,7 @@ public class SceneLoader : MonoBehaviour
 
     public void loadScene(string scene)
     {
-        IEnumerator routine = FadeOutOfScene(scene);
-        StartCoroutine(routine);
+        StartCoroutine(FadeOutOfScene(scene));
     }
 
     private void Start()
