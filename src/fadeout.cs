@@ -10,12 +10,12 @@ public class fadeout : MonoBehaviour
     public bool active = true;
     private float alpha = 255;
 
-    private Color colo;
+    private Color color;
 
     // Start is called before the first frame update
     void Start()
     {
-        colo = GetComponent<SpriteRenderer>().color;
+        color = GetComponent<SpriteRenderer>().color;
         
     }
 
